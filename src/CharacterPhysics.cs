@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Scales horizontal speed by a factor each physics step; colliding is never set true here, so only
+/// airDrag is used.
+/// </summary>
+public class CharacterPhysics : MonoBehaviour {
+	public float airDrag;
+	public float groundDrag;
+	bool colliding = false;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	void FixedUpdate () {
+		float drag = 0;
+		if (!colliding) {
+			drag = airDrag;
+		} else {
+			drag = groundDrag;
+		}
+		// A multiplier, not Unity drag: 0.9 keeps 90% of x speed per step.
+		rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x * drag, rigidbody2D.velocity.y);		
+	}
+}
