@@ -57,8 +57,8 @@ public class TreeGenerator : MonoBehaviour {
 				rand_x = bgWorldMinX + bgWidth * (float) gen.NextDouble();
 				dist_satisfied = true;
 
-				foreach(Transform tree in placedTrees) {
-					if(Math.Abs(tree.position.x - rand_x) < minSpacing) {
+				foreach(Transform placedTree in placedTrees) {
+					if(Math.Abs(placedTree.position.x - rand_x) < minSpacing) {
 						dist_satisfied = false;
 						break;
 					}
