@@ -48,8 +48,7 @@ public class Arena : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only weakSpawn enemies are created here; strongSpawn and rangeSpawn are not read by this
-	/// method.
+	/// Closes the gates and spawns the weak, strong and ranged enemies.
 	/// </summary>
 	private void raiseGates() {
 		// find all the gates and close them
@@ -59,15 +58,21 @@ public class Arena : MonoBehaviour {
 			gate.RaiseGates();
 		}
 
+		spawnDefenders(WeakPrefab, weakSpawn);
+		spawnDefenders(StrongPrefab, strongSpawn);
+		spawnDefenders(RangePrefab, rangeSpawn);
+	}
+
+	private void spawnDefenders(GameObject prefab, int count) {
 		// spawn defender
-		for (int i = 0; i < weakSpawn; i++) {
+		for (int i = 0; i < count; i++) {
 
 			// choose a location
 			float rx = Random.Range(MinimumXSpawn, MaximumXSpawn);
 			float ry = Random.Range(MinimumYSpawn, MaximumYSpawn);
 			
 			// make the defender
-			GameObject obj = (GameObject)Instantiate(WeakPrefab, new Vector3(rx, ry, 0), Quaternion.identity);
+			GameObject obj = (GameObject)Instantiate(prefab, new Vector3(rx, ry, 0), Quaternion.identity);
 			
 			// register enemyDied as a destroy handler
 			NotifyOnDestroy notifier = obj.AddComponent<NotifyOnDestroy>();
@@ -122,8 +127,7 @@ public class Arena : MonoBehaviour {
 
 	// a enemy died
 	void enemyDied() {
-		// With weakSpawn of zero nothing is spawned, this never runs, and the gates stay closed
-		// and the camera frozen.
+		// With nothing spawned this never runs, and the gates stay closed and the camera frozen.
 		numEnemiesSpawned--;
 
 		// all enemies are gone, the arena is defeated

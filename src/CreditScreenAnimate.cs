@@ -32,7 +32,7 @@ public class CreditScreenAnimate : MonoBehaviour {
 		float newYScale = this.startPercent * this.origScale.y;
 		this.transform.localScale = new Vector3(this.origScale.x, newYScale, this.origScale.z);
 
-		float newHeight = this.height * newYScale;
+		float newHeight = this.height * newYScale / this.origScale.y;
 		float newYPos = this.origY - (this.height - newHeight)/2;
 		this.transform.position = new Vector3(this.transform.position.x, newYPos, this.transform.position.z);
 	}

@@ -53,6 +53,8 @@ public class EscapeMenu : MonoBehaviour {
 		if (GUILayout.Button ("Main Menu")) {
 			// Restored before loading because Time.timeScale carries over into the next scene.
 			Time.timeScale = this.timeScale;
+			// need to ignore the player being dead
+			GameObject.Find("Player").GetComponent<EndGameOnDestroy>().ignoreDestroy = true;
 			Application.LoadLevel("MenuScene");
 		}
 

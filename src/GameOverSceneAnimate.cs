@@ -29,8 +29,8 @@ public class GameOverSceneAnimate : MonoBehaviour
 
         float startScale = startPercent * origScale.y;
         transform.localScale = new Vector3(origScale.x, startScale, origScale.z);
-        // height already includes origScale.y, so this scaledHeight assumes origScale.y is 1.
-        float scaledHeight = height * startScale;
+        // height already includes origScale.y, so it is divided out as in Update.
+        float scaledHeight = height * startScale / origScale.y;
 
         // Lowers the centre by half the missing height so the bottom stays put.
         float startingY = origY - (height - scaledHeight) / 2;
@@ -66,13 +66,12 @@ public class GameOverSceneAnimate : MonoBehaviour
             float newScale = percent * origScale.y;
             transform.localScale = new Vector3(origScale.x, newScale, origScale.z);
 
-            // Here the height is relative to origScale.y, unlike the starting height in Start.
             float newHeight = height * newScale / origScale.y;
             
             // Because of the nature of the graphic, it starts at the bottom. Therefore
             // when the scale of the object changes, we want the bottom to remain in place:
-            // so we need to raise the Y value of the object to counterbalance for the loss of scale
-            float newY = origY + ((height - newHeight) / 2);
+            // so we need to lower the Y value of the object by half the height lost
+            float newY = origY - ((height - newHeight) / 2);
             transform.position = new Vector3(transform.position.x, newY, transform.position.z);
         }
         
