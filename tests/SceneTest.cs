@@ -23,25 +23,32 @@ public abstract class SceneTest
 		return new Sprite { size = new Vector2(width, height) };
 	}
 
-	// The player as the game joins it: a body with Controller, Health and EndGameOnDestroy, and the
-	// "Sprite" child that animates it; and the main camera at the origin.
+	// A body named name with a collider, a sprite, 10 HP and the "Sprite" child that Health's death
+	// needs.
+	protected static Health Mortal(string name, float x = 0, float y = 0) {
+		Health health = Make<Rigidbody2D>(name, x, y).gameObject.AddComponent<Health>();
+		health.gameObject.AddComponent<BoxCollider2D>();
+		health.gameObject.AddComponent<SpriteRenderer>().sprite = Blank(1, 1);
+		health.StartingHealth = 10;
+		health.barOutline = health.barBackground = Blank(1, 0.2f);
+		health.barLength = 1;
+		Animator animator = Make<Animator>("Sprite", x, y);
+		animator.transform.parent = health.transform;
+		animator.gameObject.AddComponent<SpriteRenderer>();
+		return health;
+	}
+
+	// The player as the game joins it: a mortal body with Controller and EndGameOnDestroy, its
+	// "Sprite" child animating it; and the main camera at the origin.
 	protected static GameObject Player(float x = 0, float y = 0) {
-		GameObject player = Make<Rigidbody2D>("Player", x, y).gameObject;
-		player.AddComponent<BoxCollider2D>();
-		player.AddComponent<SpriteRenderer>().sprite = Blank(1, 1);
+		GameObject player = Mortal("Player", x, y).gameObject;
 		Controller controller = player.AddComponent<Controller>();
 		controller.moveSpeed = 10;
 		controller.airMoveSpeed = 1;
 		controller.jumpSpeed = 5;
 		controller.restiness = 0.5f;
-		Health health = player.AddComponent<Health>();
-		health.StartingHealth = 10;
-		health.barOutline = health.barBackground = Blank(1, 0.2f);
-		health.barLength = 1;
 		player.AddComponent<EndGameOnDestroy>().endGameScene = "GameOverScene";
-		GameObject sprite = Make<Animator>("Sprite", x, y).gameObject;
-		sprite.transform.parent = player.transform;
-		sprite.AddComponent<SpriteRenderer>();
+		GameObject sprite = player.transform.GetChild(0).gameObject;
 		sprite.AddComponent<CharAnimScript>();
 		sprite.AddComponent<CharCombatAnimScript>();
 		Make<Camera>("Main Camera");
@@ -53,5 +60,16 @@ public abstract class SceneTest
 		BoxCollider2D ground = Make<BoxCollider2D>("Ground", x, y);
 		ground.size = new Vector2(40, 1);
 		return ground;
+	}
+
+	// A unit trigger box carrying T.
+	protected static T Trigger<T>(float x, float y) where T : Component, new() {
+		BoxCollider2D trigger = Make<BoxCollider2D>(typeof(T).Name, x, y);
+		trigger.isTrigger = true;
+		return trigger.gameObject.AddComponent<T>();
+	}
+
+	protected static void CameraAt(float x, float y) {
+		Assert.Equal(new Vector3(x, y, 0), GameObject.Find("Main Camera").transform.position);
 	}
 }
