@@ -137,7 +137,6 @@ namespace UnityEngine
 				foreach (GameObject root in scene.Where(g => g.transform.parent == null && !g.kept).ToArray()) {
 					Remove(root);
 				}
-				destroyQueue.Clear();
 				Action build;
 				if (levels.TryGetValue(loadedLevel, out build)) {
 					build();
