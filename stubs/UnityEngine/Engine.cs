@@ -199,12 +199,12 @@ namespace UnityEngine
 		// Overlapping enabled colliders, at least one with a body and not on the same body.
 		static void Touch() {
 			Collider2D[] colliders = Colliders().ToArray();
+			Rigidbody2D[] bodies = colliders.Select(c => c.body).ToArray();
 			HashSet<Tuple<Collider2D, Collider2D>> touching = new HashSet<Tuple<Collider2D, Collider2D>>();
 			for (int i = 0; i < colliders.Length; i++) {
 				for (int j = i + 1; j < colliders.Length; j++) {
-					Collider2D a = colliders[i], b = colliders[j];
-					if ((a.body != null || b.body != null) && a.body != b.body && a.Overlaps(b.center, b.extents)) {
-						touching.Add(Tuple.Create(a, b));
+					if ((bodies[i] != null || bodies[j] != null) && bodies[i] != bodies[j] && colliders[i].Overlaps(colliders[j].center, colliders[j].extents)) {
+						touching.Add(Tuple.Create(colliders[i], colliders[j]));
 					}
 				}
 			}
@@ -232,7 +232,11 @@ namespace UnityEngine
 		// the button is released over the collider it was pressed on.
 		static void Mouse() {
 			Camera camera = Camera.main;
-			Collider2D over = camera == null ? null : Colliders().FirstOrDefault(c => c.Overlaps(camera.ScreenToWorldPoint(mousePosition), new Vector2()));
+			Collider2D over = null;
+			if (camera != null) {
+				Vector3 point = camera.ScreenToWorldPoint(mousePosition);
+				over = Colliders().FirstOrDefault(c => c.Overlaps(point, new Vector2()));
+			}
 			if (over != hovered) {
 				Send(hovered == null ? null : hovered.gameObject, "OnMouseExit");
 				Send(over == null ? null : over.gameObject, "OnMouseEnter");
