@@ -49,12 +49,12 @@ public class Health : MonoBehaviour {
 		this.HP = StartingHealth;
 
 		this.barObj = new GameObject();
-		this.barOutlineRenderer = this.barObj.AddComponent<SpriteRenderer>() as SpriteRenderer;
+		this.barOutlineRenderer = this.barObj.AddComponent<SpriteRenderer>();
 		this.barOutlineRenderer.sprite = this.barOutline;
 		this.barOutlineRenderer.enabled = false;
 
 		this.barBackgroundObj = new GameObject();
-		this.barBackgroundRenderer = this.barBackgroundObj.AddComponent<SpriteRenderer>() as SpriteRenderer;
+		this.barBackgroundRenderer = this.barBackgroundObj.AddComponent<SpriteRenderer>();
 		this.barBackgroundRenderer.sprite = this.barBackground;
 		this.barBackgroundRenderer.enabled = false;
 
