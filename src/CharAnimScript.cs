@@ -22,7 +22,7 @@ public class CharAnimScript : MonoBehaviour {
 		Transform trans = gameObject.GetComponent<Transform>();
 		Animator anim = gameObject.GetComponent<Animator>();
 		Rigidbody2D rigid = trans.parent.gameObject.GetComponent<Rigidbody2D>();
-		Transform body2 = trans.parent.gameObject.GetComponent<Transform>();
+		Transform parentTrans = trans.parent.gameObject.GetComponent<Transform>();
 		Health health = trans.parent.gameObject.GetComponent<Health>();
 		
 		CharCombatAnimScript combat = gameObject.GetComponent<CharCombatAnimScript>();
@@ -60,7 +60,7 @@ public class CharAnimScript : MonoBehaviour {
 
 		Vector3 mousepos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		// Facing follows the mouse, not the movement direction, and freezes when dead.
-		if (mousepos.x < body2.position.x && health.HP > 0) {
+		if (mousepos.x < parentTrans.position.x && health.HP > 0) {
 			facingRight = false;
 			// Abs keeps the flip idempotent however many frames this runs.
 			trans.localScale = new Vector3(-Mathf.Abs(trans.localScale.x), trans.localScale.y, trans.localScale.z);
