@@ -22,10 +22,10 @@ public class PickUpSword : MonoBehaviour {
 
 			// Followers are retargeted before the old player is destroyed, so they chase the new
 			// one.
-			FollowOther[] foes = FindObjectsOfType<FollowOther>();
-			foreach (FollowOther foe in foes) {
-				if (foe.other == oldPlayer) {
-					foe.other = newPlayer;
+			FollowOther[] followers = FindObjectsOfType<FollowOther>();
+			foreach (FollowOther follower in followers) {
+				if (follower.other == oldPlayer) {
+					follower.other = newPlayer;
 				}
 			}
 
