@@ -15,10 +15,10 @@ public class EnemyTests : SceneTest
 		Transform player = Make<BoxCollider2D>("Player", -3, 0).transform;
 		Rigidbody2D body = enemy.rigidbody2D;
 		Engine.Run(2);
-		Assert.Equal(new Vector2(-10 * 0.02f, 8), body.velocity);
+		Assert.Equal(new Vector2(-10 * Engine.fixedStep, 8), body.velocity);
 		player.position = new Vector3(100, 0, 0);
 		Engine.Run(1);
-		Assert.Equal(10 * 0.02f, Mathf.Abs(body.velocity.x + 10 * 0.02f), 4);
+		Assert.Equal(10 * Engine.fixedStep, Mathf.Abs(body.velocity.x + 10 * Engine.fixedStep), 4);
 		enemy.HP = 0;
 		Engine.Run(1);
 		Assert.Equal(9, enemy.gameObject.layer);
@@ -52,10 +52,10 @@ public class EnemyTests : SceneTest
 		ai.runDistance = 5;
 		Transform player = Make<BoxCollider2D>("Player", -3, 0).transform;
 		Engine.Run(2);
-		Assert.Equal(10 * 0.02f, ai.rigidbody2D.velocity.x);
+		Assert.Equal(10 * Engine.fixedStep, ai.rigidbody2D.velocity.x);
 		player.position = new Vector3(3, 0, 0);
 		Engine.Run(4);
-		Assert.Equal(-10 * 0.02f, ai.rigidbody2D.velocity.x, 4);
+		Assert.Equal(-10 * Engine.fixedStep, ai.rigidbody2D.velocity.x, 4);
 	}
 
 	// An arena at the origin over a door and its gate, spawning two weak, a strong and a ranged

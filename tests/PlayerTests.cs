@@ -20,7 +20,7 @@ public class PlayerTests : SceneTest
 		Engine.axes["Horizontal"] = 1;
 		// Two air steps until the first collision-stay, then a ground step.
 		Engine.Run(3);
-		Assert.Equal(0.02f + 0.02f + 0.2f, player.GetComponent<Rigidbody2D>().velocity.x, 4);
+		Assert.Equal((1 + 1 + 10) * Engine.fixedStep, player.GetComponent<Rigidbody2D>().velocity.x, 4);
 		Engine.held.Add("Jump");
 		Engine.Run(5);
 		Assert.Equal(5, player.GetComponent<Rigidbody2D>().velocity.y);
@@ -228,7 +228,7 @@ public class PlayerTests : SceneTest
 		AnimatorOf(player).Play("CombatAttack");
 		Engine.Run(1);
 		Assert.True(zone.enabled);
-		Assert.Equal(-0.5f - 4 * 0.02f, zone.transform.localPosition.x, 4);
+		Assert.Equal(-0.5f - 4 * Engine.fixedStep, zone.transform.localPosition.x, 4);
 		Engine.Run(20);
 		Assert.Equal(-1.5f, zone.transform.localPosition.x);
 		AnimatorOf(player).Play("Idle");
